@@ -51,6 +51,16 @@ namespace elteTia
 			}
 		}
 
+		private void dwUpdatesClient_DownloadFileCompleted(Object sender, System.ComponentModel.AsyncCompletedEventArgs e)
+		{
+			if (e.Error != null)
+			{
+				dwUpdatesInProgress = false;
+				File.Delete(Application.StartupPath + @"\update.upd");
+				this.wbr.Navigate("javascript:hideDownloadIcon();");
+			}
+		}
+
 		private void downloadUpdates(string updateUri)
 		{
 			if ((dwUpdatesInProgress == false) && (File.Exists(Application.StartupPath + @"\update.upd") == false))
@@ -60,19 +70,26 @@ namespace elteTia
 				this.wbr.Navigate("javascript:showDownloadIcon();");
 				WebClient dwUpdatesClient = new WebClient();
 				dwUpdatesClient.DownloadProgressChanged += new System.Net.DownloadProgressChangedEventHandler(dwUpdatesClient_DownloadProgressChanged);
+				dwUpdatesClient.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler(dwUpdatesClient_DownloadFileCompleted);
 				dwUpdatesClient.DownloadFileAsync(new Uri(updateUri), Application.StartupPath + @"\update.upd");
 			}
+		}
+
+		// Rende un testo sicuro tra '...' in un url javascript:
+		private static string jsString(string text)
+		{
+			return text.Replace("%", "%25").Replace("\\", "\\\\").Replace("'", "\\'");
 		}
 
 		private string temp_dwFilename = "";
 		private void dwClient_DownloadProgressChanged(Object sender, System.Net.DownloadProgressChangedEventArgs e)
 		{
-			string pg = "Download del file \"" + temp_dwFilename + "\" - " + e.ProgressPercentage + "% completato!";
+			string pg = "Download del file \"" + jsString(temp_dwFilename) + "\" - " + e.ProgressPercentage + "% completato!";
 			this.wbr.Navigate("javascript:setDownloadIconTitle('" + pg + "');");
 
 			if(e.ProgressPercentage >= 100) 
 			{
-				pg = "Download del file \"" + temp_dwFilename  + "\" completato con successo!";
+				pg = "Download del file \"" + jsString(temp_dwFilename)  + "\" completato con successo!";
 				this.wbr.Navigate("javascript:setDownloadIconTitle('" + pg + "');");
 
 				for (int i = 0; i < 500; i++)
@@ -91,7 +108,7 @@ namespace elteTia
 			sfd.Title = "File download - lorrevexOSembedded";
 			sfd.CheckPathExists = true;
 			sfd.FileName = e.Filename;
-			sfd.InitialDirectory = "%homepath%\\Desktop\\";
+			sfd.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
 			sfd.OverwritePrompt = true;
 			DialogResult confirmSave = sfd.ShowDialog();
 			if (confirmSave == DialogResult.OK)
@@ -189,7 +206,7 @@ namespace elteTia
 
 		private void wbr_ProgressChanged(object sender, GeckoProgressEventArgs e)
 		{
-			if (e.CurrentProgress > 100)
+			if (e.CurrentProgress < e.MaximumProgress)
 			{
 				this.UseWaitCursor = true;
 				wbr.UseWaitCursor = true;
@@ -250,7 +267,8 @@ namespace elteTia
 		private void wbr_DocumentTitleChanged(object sender, EventArgs e)
 		{
 			string dts = wbr.DocumentTitle;
-			if (dts.IndexOf("EXT_CMD=") > -1)
+			// comandi solo dalle pagine locali della shell, non da un sito aperto
+			if (dts.IndexOf("EXT_CMD=") > -1 && wbr.Url.IsFile)
 			{
 				string dtsDecoded = dts.Replace("EXT_CMD=", "");
 				string[] ecmds = dtsDecoded.Split(',');
@@ -287,7 +305,7 @@ namespace elteTia
 						string usrName = loginDBData[0].Replace("\r\n", "\r\n");
 						string usrPass = loginDBData[1].Replace("\r\n", "\r\n");
 
-						this.wbr.Navigate("javascript:doAutoLogin('" + usrName + "','" + usrPass + "');");
+						this.wbr.Navigate("javascript:doAutoLogin('" + jsString(usrName) + "','" + jsString(usrPass) + "');");
 					}
 				}
 				else if (cmd == "processStart")
@@ -333,7 +351,7 @@ namespace elteTia
 			string euri = e.Uri.ToString();
 			if (euri.Contains("chrome://") == false)
 			{
-				this.wbr.Navigate("javascript:popUpWindowCall('" + euri + "');");
+				this.wbr.Navigate("javascript:popUpWindowCall('" + jsString(euri) + "');");
 
 				e.Cancel = true;
 			}

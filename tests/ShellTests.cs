@@ -195,6 +195,10 @@ public class ShellTests : IDisposable
 		output.GetStringBuilder().Clear();
 		Page("title EXT_CMD=doAutoLogin");
 		Assert.Equal("", output.ToString());
+		Page("title EXT_CMD=saveLoginData,mario,segreto");
+		Field<GeckoWebBrowser>("wbr").Navigate(Serve("<title>Altro sito</title>"));
+		Page("title EXT_CMD=doAutoLogin");
+		Assert.DoesNotContain("javascript:doAutoLogin(", output.ToString());
 	}
 
 	[Fact]
@@ -205,6 +209,11 @@ public class ShellTests : IDisposable
 		Page("title EXT_CMD=processStart,touch," + file);
 		Until(() => File.Exists(file));
 		Assert.Equal("processStart : Valori nulli!", Answer(() => Page("title EXT_CMD=processStart"), DialogResult.OK));
+		File.Delete(file);
+		Field<GeckoWebBrowser>("wbr").Navigate(Serve("<title>Altro sito</title>"));
+		Page("title EXT_CMD=processStart,touch," + file);
+		Thread.Sleep(1000);
+		Assert.False(File.Exists(file));
 	}
 
 	[Fact]
@@ -254,8 +263,8 @@ public class ShellTests : IDisposable
 	[Fact]
 	public void PopUpWindows()
 	{
-		Page("open http://127.0.0.1/x");
+		Page("open http://127.0.0.1/x?q='a'");
 		Page("open chrome://x");
-		Assert.Equal("javascript:popUpWindowCall('http://127.0.0.1/x');\nwindow chrome://x\n", output.ToString().Substring(output.ToString().IndexOf("javascript:popUp")));
+		Assert.Equal("javascript:popUpWindowCall('http://127.0.0.1/x?q=\\'a\\'');\nwindow chrome://x\n", output.ToString().Substring(output.ToString().IndexOf("javascript:popUp")));
 	}
 }

@@ -47,6 +47,7 @@ namespace Gecko
 	public class GeckoProgressEventArgs : EventArgs
 	{
 		public long CurrentProgress { get; set; }
+		public long MaximumProgress { get; set; }
 	}
 
 	public class GeckoCreateWindow2EventArgs : CancelEventArgs
@@ -78,6 +79,7 @@ namespace Gecko
 		public bool UseHttpActivityObserver { get; set; }
 		public bool NoDefaultContextMenu { get; set; }
 		public string DocumentTitle { get; private set; } = "";
+		public Uri Url { get { return new Uri(url ?? "about:blank"); } }
 		public GeckoDocument Document { get; } = new GeckoDocument();
 
 		public event EventHandler<Events.GeckoNavigatingEventArgs> Navigating;
@@ -125,7 +127,7 @@ namespace Gecko
 				Console.WriteLine("error " + url + " " + ex.Message);
 				return;
 			}
-			ProgressChanged?.Invoke(this, new GeckoProgressEventArgs { CurrentProgress = 100 });
+			ProgressChanged?.Invoke(this, new GeckoProgressEventArgs { CurrentProgress = html.Length, MaximumProgress = html.Length });
 			SetTitle(Regex.Match(html, "<title>(.*?)</title>", RegexOptions.IgnoreCase | RegexOptions.Singleline).Groups[1].Value);
 		}
 
