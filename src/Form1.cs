@@ -302,8 +302,8 @@ namespace elteTia
 					if (File.Exists(autoLoginDb))
 					{
 						string[] loginDBData = File.ReadAllLines(autoLoginDb);
-						string usrName = loginDBData[0].Replace("\r\n", "\r\n");
-						string usrPass = loginDBData[1].Replace("\r\n", "\r\n");
+						string usrName = loginDBData[0];
+						string usrPass = loginDBData[1];
 
 						this.wbr.Navigate("javascript:doAutoLogin('" + jsString(usrName) + "','" + jsString(usrPass) + "');");
 					}
