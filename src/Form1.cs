@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.Net;
 using System.IO;
 using System.Threading;
-using Microsoft.Win32;
 using elteTia.Properties;
 using Gecko;
 

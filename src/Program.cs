@@ -1,9 +1,5 @@
 using System;
-using System.Security.Cryptography;
 using System.Windows.Forms;
-using Microsoft.Win32;
-using elteTia.Properties;
-using Gecko;
 
 namespace elteTia
 {
